@@ -16,6 +16,10 @@ public class LevelSelection : MonoBehaviour {
     /// </summary>
     public GameObject chapter;
     /// <summary>
+    /// Notice shown by prepanel when a stage is refused.
+    /// </summary>
+    public GameObject panel;
+    /// <summary>
     /// Stage buttons in play order; index i is stage i + 1.
     /// </summary>
     public GameObject[] levelbtns;
@@ -617,5 +621,9 @@ public class LevelSelection : MonoBehaviour {
     public void Load_chapter()
     {
         chapter.SetActive(true);
+    }
+    void prepanel()
+    {
+        panel.SetActive(true);
     }
 }

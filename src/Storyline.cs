@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Switched on by LevelAnimation when the intro hands control back.
+public class Storyline : MonoBehaviour {
+}
