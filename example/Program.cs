@@ -10,9 +10,9 @@ using UnityEngine.UI;
 
 // Numbers print the same on every device; the device language (LANG) is the UI culture.
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-if (args.Length < 2 || !int.TryParse(args[0], out int unlocked)) {
+if (args.Length < 2 || !int.TryParse(args[0], out int unlocked) || unlocked > Scenes.handlers.Length) {
 	Console.WriteLine("usage: dotnet run --project example -- LOCK HANDLER [multiplayer]");
-	Console.WriteLine("  LOCK: the stored \"Lock\" value; HANDLER: s1level1 … s7level5 or Load_chapter");
+	Console.WriteLine("  LOCK: the stored \"Lock\" value, at most 35 (the menu has 35 buttons); HANDLER: s1level1 … s7level5 or Load_chapter");
 	return 2;
 }
 MethodInfo handler = typeof(LevelSelection).GetMethod(args[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);

@@ -146,14 +146,13 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>A box of the given size around the object's position.</summary>
+	/// <summary>A unit box around the object's position.</summary>
 	public class Collider2D : Behaviour {
-		public Vector2 size = new Vector2(1, 1);
 		public bool isTrigger;
 
 		internal bool Overlaps (Collider2D other) {
 			Vector3 a = transform.position, b = other.transform.position;
-			return Math.Abs(a.x - b.x) * 2 < size.x + other.size.x && Math.Abs(a.y - b.y) * 2 < size.y + other.size.y;
+			return Math.Abs(a.x - b.x) < 1 && Math.Abs(a.y - b.y) < 1;
 		}
 	}
 
