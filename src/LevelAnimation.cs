@@ -84,7 +84,7 @@ public class LevelAnimation : MonoBehaviour {
 
 		if (bn == false)  {
 			// The force scales with frame time: speed 3000 at 60 fps pushes about 50 per frame.
-			rb.AddForce(new Vector2(speed * Time.deltaTime, rb.velocity.y));
+			rb.AddForce(new Vector2(speed * Time.deltaTime, 0));
 			anim.SetFloat("Speed", 0.2f);
 		}
 		else if (an == true)  {
@@ -114,8 +114,8 @@ public class LevelAnimation : MonoBehaviour {
 		SmartCultureInfo deviceCulture = languageManager.GetDeviceCultureIfSupported();
 
 		// The device language is used only when no language is saved yet.
-		if (deviceCulture != null && PlayerPrefs.GetString("language") == string.Empty) {
-			if (deviceCulture.languageCode == "en"
+		if (PlayerPrefs.GetString("language") == string.Empty) {
+			if (deviceCulture != null && (deviceCulture.languageCode == "en"
 			    ||
 			    deviceCulture.languageCode == "nl"
 			    ||
@@ -137,7 +137,7 @@ public class LevelAnimation : MonoBehaviour {
 			    ||
 			    deviceCulture.languageCode == "ko"
 			    ||
-			    deviceCulture.languageCode == "ru") {
+			    deviceCulture.languageCode == "ru")) {
 				languageManager.ChangeLanguage(deviceCulture);
 				PlayerPrefs.SetString("language", deviceCulture.languageCode);
 				PlayerPrefs.Save();

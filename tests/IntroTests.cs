@@ -46,8 +46,8 @@ public class IntroTests : NewDevice {
 
 	[Theory]
 	[InlineData("fr-FR", "de", "Stufe 3", "de")]
-	[InlineData("sv-SE", "", "Level 3", "")]
-	public void ASavedLanguageWinsAndAnUnlistedDeviceLanguageIsNotSaved (string device, string saved, string title, string savedAfter) {
+	[InlineData("sv-SE", "", "Level 3", "en")]
+	public void ASavedLanguageWinsAndAnUnlistedDeviceLanguageFallsBackToEnglish (string device, string saved, string title, string savedAfter) {
 		PlayerPrefs.SetString("language", saved);
 		Level(device);
 		Host.Run(6);
