@@ -8,7 +8,7 @@ public class LevelAnimation : MonoBehaviour {
 	public int speed = 3000;
 	public Animator anim;
 	public Rigidbody2D rb;
-	bool bn, an, isGrounded;
+	bool holding, reachedWall, isGrounded;
 	public GameObject[] img;
 	/// <summary>
 	/// Static, so it survives scene reloads: the intro plays only on the first load, and later
@@ -38,9 +38,9 @@ public class LevelAnimation : MonoBehaviour {
 				img[1].SetActive(false);
 				img[0].SetActive(false);
 
-				bn = true;
+				holding = true;
 
-				// bn stays true for 1.5 s, holding the character still before the run starts.
+				// The character holds still for 1.5 s before the run starts.
 				Invoke("run", 1.5f);
 
 				lvanim = true;
@@ -50,7 +50,7 @@ public class LevelAnimation : MonoBehaviour {
 			else {
 				loadchapter.GetComponent<LoadChapter>().enabled = true;
 
-				bn = true;
+				holding = true;
 
 				anim = GetComponent<Animator>();
 				
@@ -64,7 +64,7 @@ public class LevelAnimation : MonoBehaviour {
 		else  {
 			loadchapter.GetComponent<LoadChapter>().enabled = true;
 
-			bn = true;
+			holding = true;
 
 			anim = GetComponent<Animator>();
 
@@ -75,19 +75,19 @@ public class LevelAnimation : MonoBehaviour {
 	}
 
 	void run ()  {
-		bn = false;
+		holding = false;
 	}
 	
 	void Update ()  {
 		isGrounded = true;
 		anim.SetBool("IsGrounded", isGrounded);
 
-		if (bn == false)  {
+		if (holding == false)  {
 			// The force scales with frame time: speed 3000 at 60 fps pushes about 50 per frame.
 			rb.AddForce(new Vector2(speed * Time.deltaTime, 0));
 			anim.SetFloat("Speed", 0.2f);
 		}
-		else if (an == true)  {
+		else if (reachedWall == true)  {
 			player.SetActive(false);
 			anim.SetFloat("Speed", 0);
 			
@@ -96,14 +96,14 @@ public class LevelAnimation : MonoBehaviour {
 			
 			Invoke("delete", 3);
 			
-			an = false;
+			reachedWall = false;
 		}
 	}
 	
 	void OnCollisionEnter2D(Collision2D col)  {
 		if (col.gameObject.name == "wall")  {
-			bn = true;
-			an = true;
+			holding = true;
+			reachedWall = true;
 			LevelStart.GetComponent<Animator>().enabled = true;
 		}
 	}
